@@ -28,7 +28,7 @@ public class gun_selection : MonoBehaviour {
 		
 
 
-		total_cash.GetComponent<Text>().text = PlayerPrefs.GetInt("F").ToString();
+		total_cash.GetComponent<Text>().text = PlayerPrefs.GetInt("TotalCash").ToString();
 
 		coin_value =0;
 		gun_counter = 0; 
