@@ -1115,11 +1115,11 @@ public class Player : MonoBehaviour {
 	void DropDoorOpen4()
 	{
 		if (i_level == 9) {
-			char_drop_walk (l9_char_drop4);
+			l9_char_drop4.SetActive (true);
 			l9_char_drop4.GetComponent<Animator> ().SetBool ("is_walk", true);
 			Invoke ("char_walk4", 4);
 		} else if (i_level == 10) {
-			char_drop_walk (l10_char_drop4);
+			l10_char_drop4.SetActive (true);
 			l10_char_drop4.GetComponent<Animator> ().SetBool ("is_walk", true);
 			Invoke ("char_walk4", 4);
 		}

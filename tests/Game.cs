@@ -28,6 +28,11 @@ public abstract class Game
 		Engine.Open("main_menu");
 	}
 
+	// From the menu into the driving level, its cut scene playing.
+	protected static void DriveOff() => Do("wait 3.1", "click main_UI play", "wait 1", "click gun_selection got_to_next", "wait 4.1");
+
+	protected static int TotalCash => PlayerPrefs.GetInt("TotalCash");
+
 	protected static void Do(params string[] commands)
 	{
 		foreach (var command in commands) Program.Run(command);

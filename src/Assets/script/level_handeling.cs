@@ -258,7 +258,7 @@ namespace n_level_handeling{
 
 				if(count == 0){
 
-					food_less_coin.SetActive(true);
+					feul_less_coin.SetActive(true);
 				}
 				else if(count == 1){
 					food_less_coin.SetActive(true);
@@ -272,7 +272,7 @@ namespace n_level_handeling{
 
 		void HideCoin(){
 			food_less_coin.SetActive(false);
-			food_less_coin.SetActive(false);
+			feul_less_coin.SetActive(false);
 		}
 
 		public void skip(){
