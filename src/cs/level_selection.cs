@@ -58,7 +58,7 @@ public class level_selection : MonoBehaviour {
                 }
             }
             if(PlayerPrefs.GetInt("SelectStory") == 2){
-                hl = PlayerPrefs.GetInt("HighestLevelS3");
+                hl = PlayerPrefs.GetInt("HighestLevelS2");
                 for (int i = 0; i < hl; i++) {
                     level_btn[i].GetComponent<Button>().interactable = true;
                 }
