@@ -69,7 +69,6 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
 			now += Time.deltaTime;
-			Time.time = (float)now;
 			var later = nextFrame;
 			nextFrame = new List<Action>();
 			later.ForEach(Run);

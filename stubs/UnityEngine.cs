@@ -27,7 +27,6 @@ namespace UnityEngine
 		public readonly Transform transform;
 		public readonly List<Component> components = new List<Component>();
 		internal bool destroyed;
-		bool active = true;
 
 		public GameObject(string name)
 		{
@@ -36,13 +35,13 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeSelf => active;
-		public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeSelf { get; private set; } = true;
+		public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		internal bool gone => destroyed || (transform.parent != null && transform.parent.gameObject.gone);
 
 		public void SetActive(bool value)
 		{
-			active = value;
+			activeSelf = value;
 			if (value) Engine.Wake();
 		}
 
@@ -140,7 +139,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 		public static float deltaTime;
-		public static float time;
 	}
 
 	public class WaitForSeconds
