@@ -38,6 +38,15 @@ public class DrivingTests : Game
 		}
 	}
 
+	// The warning for too little cash shows, not the other one, and goes 2 seconds later.
+	static void Warns(string shown, string other)
+	{
+		Assert.True(Live(shown));
+		Assert.False(Live(other));
+		Do("wait 2");
+		Assert.False(Live(shown));
+	}
+
 	[Fact]
 	public void The_chosen_taxi_drives_the_cut_scene_and_its_end_starts_level_1()
 	{
@@ -99,10 +108,7 @@ public class DrivingTests : Game
 
 		Do("wait 10.1", "trigger taxi feul_point", "click level_handeling feul_yes");
 		Assert.Equal(100, TotalCash);
-		Assert.True(Live("feul_less_coin"));
-		Assert.False(Live("food_less_coin"));
-		Do("wait 2");
-		Assert.False(Live("feul_less_coin"));
+		Warns("feul_less_coin", "food_less_coin");
 	}
 
 	[Fact]
@@ -138,10 +144,7 @@ public class DrivingTests : Game
 		PlayerPrefs.SetInt("TotalCash", 150);
 		Do("click level_handeling food_buy 0");
 		Assert.Equal(150, TotalCash);
-		Assert.True(Live("food_less_coin"));
-		Assert.False(Live("feul_less_coin"));
-		Do("wait 2");
-		Assert.False(Live("food_less_coin"));
+		Warns("food_less_coin", "feul_less_coin");
 	}
 
 	[Fact]

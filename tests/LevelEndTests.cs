@@ -9,6 +9,15 @@ public class LevelEndTests : Game
 
 	static bool[] Unlocked() => new[] { 1, 2, 3, 4, 5 }.Select(i => Get<Button>("level_btn" + i).interactable).ToArray();
 
+	// Unlocks after the given level, then after a lower one, which must not lower it again.
+	static void UnlockAfter(int level, int lower)
+	{
+		PlayerPrefs.SetInt("SelectLevel", level);
+		Do("click level_end unlock");
+		PlayerPrefs.SetInt("SelectLevel", lower);
+		Do("click level_end unlock");
+	}
+
 	[Fact]
 	public void Level_end_shows_the_fail_panel_and_an_ad_and_leads_to_a_retry_or_the_menu()
 	{
@@ -40,10 +49,7 @@ public class LevelEndTests : Game
 		for (int map = 1; map <= 10; map++)
 		{
 			PlayerPrefs.SetInt("SelectMap", map);
-			PlayerPrefs.SetInt("SelectLevel", 3);
-			Do("click level_end unlock");
-			PlayerPrefs.SetInt("SelectLevel", 2);
-			Do("click level_end unlock");
+			UnlockAfter(3, 2);
 			Assert.Equal(3, PlayerPrefs.GetInt("HighestLevelM" + map));
 		}
 		Assert.Equal(0, PlayerPrefs.GetInt("HighestMap"));
@@ -64,10 +70,7 @@ public class LevelEndTests : Game
 		for (int story = 1; story <= 3; story++)
 		{
 			PlayerPrefs.SetInt("SelectStory", story);
-			PlayerPrefs.SetInt("SelectLevel", 4);
-			Do("click level_end unlock");
-			PlayerPrefs.SetInt("SelectLevel", 1);
-			Do("click level_end unlock");
+			UnlockAfter(4, 1);
 			Assert.Equal(4, PlayerPrefs.GetInt("HighestLevelS" + story));
 		}
 	}
