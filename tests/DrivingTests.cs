@@ -262,7 +262,7 @@ public class DrivingTests : Game
 	}
 
 	[Fact]
-	public void Cars_loop_their_waypoints_and_a_walker_hit_by_the_taxi_falls_for_15_seconds()
+	public void Cars_loop_their_waypoints_and_only_the_walker_hit_by_the_taxi_falls_for_15_seconds()
 	{
 		Arrive();
 		var car = Obj("car1").transform;
@@ -282,8 +282,10 @@ public class DrivingTests : Game
 		Do("collide walker1 taxi");
 		Assert.True(Get<Animator>("walker1").GetBool("is_death"));
 		var at = walker.position;
+		var other = Obj("walker2").transform.position;
 		Do("wait 14.9");
 		Assert.Equal(at, walker.position);
+		Assert.NotEqual(other, Obj("walker2").transform.position);
 		Do("wait 0.2");
 		Assert.False(Get<Animator>("walker1").GetBool("is_death"));
 		Do("wait 1");

@@ -5,7 +5,7 @@ public class pathFollower2 : MonoBehaviour
     public Transform[] path;
 
     [HideInInspector]
-    public static float speed;
+    public float speed;
     [HideInInspector]
     private int currentPoint = 0;
     [HideInInspector]
