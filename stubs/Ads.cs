@@ -93,12 +93,15 @@ namespace GoogleMobileAds.Api
 	{
 		bool loaded;
 
+		public event EventHandler<EventArgs> OnAdLoaded;
+
 		public InterstitialAd(string adUnitId) { }
 
 		public void LoadAd(AdRequest request)
 		{
 			loaded = true;
 			Console.WriteLine("AdMob: interstitial loaded");
+			OnAdLoaded?.Invoke(this, EventArgs.Empty);
 		}
 
 		public bool IsLoaded() => loaded;

@@ -125,6 +125,10 @@ public class main_UI : MonoBehaviour
             {
                 Advertisement.Show("video");
             }
+            else
+            {
+                this.interstitial.OnAdLoaded += (sender, args) => this.interstitial.Show();
+            }
         }
     }
 

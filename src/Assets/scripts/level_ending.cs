@@ -45,6 +45,10 @@ public class level_end : MonoBehaviour {
 			
 			this.interstitial.Show();
 		} 
+		else
+		{
+			this.interstitial.OnAdLoaded += (sender, args) => this.interstitial.Show();
+		}
 
 	}
 	
