@@ -239,7 +239,7 @@ namespace n_level_handeling{
 		}
 
 
-		void cash_deduction(int price,int count){
+		void cash_deduction(int price,int item){
 
 			i_cash = PlayerPrefs.GetInt("TotalCash");
 
@@ -256,11 +256,11 @@ namespace n_level_handeling{
 			else
 			{
 
-				if(count == 0){
+				if(item == 0){
 
 					feul_less_coin.SetActive(true);
 				}
-				else if(count == 1){
+				else if(item == 1){
 					food_less_coin.SetActive(true);
 				}
 

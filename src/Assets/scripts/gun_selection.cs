@@ -55,8 +55,8 @@ public class gun_selection : MonoBehaviour {
 	void Adini(){
 		this.interstitial = new InterstitialAd(main_UI.InterstitialId);
 		
-		AdRequest requestf = new AdRequest.Builder().Build();
-		this.interstitial.LoadAd(requestf);
+		AdRequest request = new AdRequest.Builder().Build();
+		this.interstitial.LoadAd(request);
 	}
 	// Update is called once per frame
 	void Update () {
@@ -259,11 +259,11 @@ public class gun_selection : MonoBehaviour {
 		not_enough_cash.SetActive(false);
 	}
 
-	void purchase_gun(int red_coin){
+	void purchase_gun(int price){
 		click_sound();
 		cashBar.SetActive(false);
 		buyBtn.SetActive(false);
-		PlayerPrefs.SetInt("TotalCash",PlayerPrefs.GetInt("TotalCash")-red_coin);
+		PlayerPrefs.SetInt("TotalCash",PlayerPrefs.GetInt("TotalCash")-price);
 		total_cash.GetComponent<Text>().text = PlayerPrefs.GetInt("TotalCash").ToString();
 	}
 	
