@@ -31,7 +31,6 @@ namespace n_level_handeling{
 		public static float i_food;
 		private float tot_time;
 		public static float tot_food;
-		private float i_val;
 		public static bool is_reached;
 		private bool is_chk;
 		private bool is_stop;
@@ -105,8 +104,7 @@ namespace n_level_handeling{
 
 				if(i_time>=0 & is_stop==false){
 					i_time=i_time-Time.deltaTime;
-					i_val = i_time/tot_time;
-					GameObject.Find("t_feul").GetComponent<Image>().fillAmount= i_val;
+					GameObject.Find("t_feul").GetComponent<Image>().fillAmount= i_time/tot_time;
 				}
 				else{
 					is_stop = true;
